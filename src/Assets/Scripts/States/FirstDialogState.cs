@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FirstDialogState : State
+{
+	Text _Text;
+	float _ElapsedTime;
+	string sentence = "Hi! I am a Volphant.";
+	float _Time = 2.5f;
+
+	public FirstDialogState(string i_Id) : base(i_Id){}
+	
+	public override void OnEnter()
+	{
+		Transform t_CanvasTransform = GameObject.Find ("Canvas").transform;
+		if (t_CanvasTransform != null) {
+			Transform t_TextBalloonTransform = t_CanvasTransform.FindChild("TextBalloon");
+			if(t_TextBalloonTransform != null) {
+				Transform t_TextTransform = t_TextBalloonTransform.FindChild("Text");
+				if(t_TextTransform != null){
+					_Text = t_TextTransform.GetComponent(typeof(Text)) as Text;
+					if(_Text != null){
+						_Text.text = sentence;
+					}
+				}
+			}
+		}
+	}
+	
+	public override void OnExit()
+	{}
+	
+	public override void Update(float i_DeltaTime)
+	{
+		_ElapsedTime += i_DeltaTime;
+	}
+	
+	public override string DoTransitions ()
+	{
+		if (_ElapsedTime >= _Time) {
+			return "SecondDialogState";
+		}
+		return "#NO";
+	}
+}
