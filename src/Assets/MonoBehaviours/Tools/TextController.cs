@@ -43,7 +43,11 @@ public class TextController : MonoBehaviour
 			} else {
 				foreach (string button in entries[_Index].buttons) {
 					if (Input.GetButton(button)) {
+						entries[_Index].text.SetActive(false);
 						_Index++;
+						if (_Index < entries.Length) {
+							entries[_Index].text.SetActive(true);
+						}
 						_ElapsedTime = 0;
 						break;
 					}
