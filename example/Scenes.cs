@@ -110,7 +110,7 @@ public static class Scenes
 
 		GameObject t_Camera = new GameObject("Main Camera");
 		t_Camera.transform.position = new Vector3(0f, 0f, -10f);
-		t_Camera.AddComponent<Camera>();
+		t_Camera.AddComponent<Camera>().orthographicSize = 10f;
 		t_Camera.AddComponent<ZoomBehaviour>();
 
 		GameObject t_HealthBar = new GameObject("HealthBar");

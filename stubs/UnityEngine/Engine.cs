@@ -33,6 +33,7 @@ namespace UnityEngine
 			_Doomed.Clear();
 			_Invokes.Clear();
 			_NextLevel = null;
+			Application.loadedLevelName = null;
 			Time._Now = 0f;
 			Input.Set(new string[0], new Dictionary<string, float>());
 			Physics2D._Ignored.Clear();
