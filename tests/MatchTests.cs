@@ -152,7 +152,9 @@ public class MatchTests : Frames
 	[Fact]
 	public void NoPowerUpAppearsAfterTheGameIsOver()
 	{
-		Get<PowerUpController>("PowerUpController").MaxTimeInterval = 0.5f;
+		PowerUpController t_Spawner = Get<PowerUpController>("PowerUpController");
+		t_Spawner.MinTimeInterval = 0.5f;
+		t_Spawner.MaxTimeInterval = 0.5f;
 		Play("1");
 		Find("Player2").SendMessage("AddDamage", 1f);
 		Play("60");

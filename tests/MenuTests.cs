@@ -29,7 +29,7 @@ public class MenuTests : Frames
 		Assert.Contains("\"3\"", Program.Status());
 		Play("60", "60");
 		Assert.Contains("\"1\"", Program.Status());
-		Play("60");
+		Play("60 P1_Jump P2_Jump P3_Jump P4_Jump");
 		Assert.NotNull(Find("AButton"));
 		Assert.Null(Find("Text"));
 
