@@ -19,6 +19,13 @@ public class MatchTests : Frames
 		return Get<Rigidbody2D>(i_Player);
 	}
 
+	static void PowerUpsEveryHalfSecond()
+	{
+		PowerUpController t_Spawner = Get<PowerUpController>("PowerUpController");
+		t_Spawner.MinTimeInterval = 0.5f;
+		t_Spawner.MaxTimeInterval = 0.5f;
+	}
+
 	[Fact]
 	public void TheKeptGameManagerFindsBothPlayersAndTheHealthBarFollowsTheirLives()
 	{
@@ -123,9 +130,7 @@ public class MatchTests : Frames
 	[Fact]
 	public void APowerUpAppearsWhenNobodyHoldsOneIsTakenByTouchAndLapses()
 	{
-		PowerUpController t_Spawner = Get<PowerUpController>("PowerUpController");
-		t_Spawner.MinTimeInterval = 0.5f;
-		t_Spawner.MaxTimeInterval = 0.5f;
+		PowerUpsEveryHalfSecond();
 		Play("20");
 		Assert.Empty(Object.FindObjectsOfType<PowerUp>());
 		Play("20");
@@ -152,9 +157,7 @@ public class MatchTests : Frames
 	[Fact]
 	public void NoPowerUpAppearsAfterTheGameIsOver()
 	{
-		PowerUpController t_Spawner = Get<PowerUpController>("PowerUpController");
-		t_Spawner.MinTimeInterval = 0.5f;
-		t_Spawner.MaxTimeInterval = 0.5f;
+		PowerUpsEveryHalfSecond();
 		Play("1");
 		Find("Player2").SendMessage("AddDamage", 1f);
 		Play("60");

@@ -194,9 +194,10 @@ namespace UnityEngine
 		{
 			foreach (GameObject t_Object in Tree())
 			{
-				if (t_Object.activeInHierarchy && t_Object.GetComponent<T>() != null)
+				T t_Found = t_Object.GetComponent<T>();
+				if (t_Object.activeInHierarchy && t_Found != null)
 				{
-					return t_Object.GetComponent<T>();
+					return t_Found;
 				}
 			}
 			return null;
