@@ -111,12 +111,9 @@ namespace UnityEngine
 			{
 				return;
 			}
-			if (i_Object._ActiveSelf && i_Object.InScene)
+			foreach (GameObject t_Object in i_Object.Tree())
 			{
-				foreach (GameObject t_Object in i_Object.Tree())
-				{
-					Message(t_Object, "OnDestroy", null);
-				}
+				Message(t_Object, "OnDestroy", null);
 			}
 			if (i_Object.transform._Parent != null)
 			{
