@@ -42,6 +42,9 @@ public class MatchTests : Frames
 		Play("1", "1");
 		Assert.Same(t_Manager, Singleton<GameManager>.Instance);
 		Assert.Single(Object.FindObjectsOfType<GameManager>());
+		new GameObject("SceneGameManager").AddComponent<GameManager>();
+		Play("1");
+		Assert.Same(t_Manager, Singleton<GameManager>.Instance);
 		Assert.Equal(1f, Get<Slider>("Lifebar2").value);
 		Find("Player2").SendMessage("AddDamage", 1f);
 		Assert.True(t_Manager.GameOver);

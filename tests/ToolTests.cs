@@ -25,17 +25,17 @@ public class ToolTests : Frames
 		t_Controller.entries = new TextEntry[] {
 			new TextEntry { text = Hidden("First"), duration = 1f },
 			new TextEntry { text = Hidden("Second"), buttons = new string[] { "P1_Jump" } },
-			new TextEntry { text = Hidden("Third"), duration = 0.5f } };
+			new TextEntry { text = Hidden("Third"), buttons = new string[] { "P2_Jump", "P1_Jump" } } };
 		t_Controller.scene = "Next";
 		Play("55");
 		Assert.NotNull(Find("First"));
 		Play("10", "60");
 		Assert.Null(Find("First"));
 		Assert.NotNull(Find("Second"));
-		Play("1 P1_Jump");
+		Play("3 P1_Jump");
 		Assert.Null(Find("Second"));
 		Assert.NotNull(Find("Third"));
-		Play("35");
+		Play("1", "1 P1_Jump", "1");
 		Assert.Null(Find("Third"));
 		Assert.Equal("Next", Application.loadedLevelName);
 	}

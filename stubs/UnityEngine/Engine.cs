@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity): the player's frame loop and scene loading that the host drives,
 // with Time, Input, Application and Debug.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -14,6 +15,8 @@ namespace UnityEngine
 		internal static List<GameObject> _Objects = new List<GameObject>();
 		internal static List<GameObject> _Doomed = new List<GameObject>();
 		internal static List<(float, MonoBehaviour, string)> _Invokes = new List<(float, MonoBehaviour, string)>();
+		// a Start written as a coroutine: run to its first yield, then on each frame after Update
+		static List<(MonoBehaviour, IEnumerator)> _Routines = new List<(MonoBehaviour, IEnumerator)>();
 		internal static string _NextLevel;
 		static Dictionary<(Type, string), MethodInfo> _Methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -32,6 +35,7 @@ namespace UnityEngine
 			_Objects.Clear();
 			_Doomed.Clear();
 			_Invokes.Clear();
+			_Routines.Clear();
 			_NextLevel = null;
 			Application.loadedLevelName = null;
 			Time._Now = 0f;
@@ -64,12 +68,17 @@ namespace UnityEngine
 				if (!t_Behaviour._Started && Live(t_Behaviour))
 				{
 					t_Behaviour._Started = true;
-					Call(t_Behaviour, "Start");
+					IEnumerator t_Routine = Call(t_Behaviour, "Start") as IEnumerator;
+					if (t_Routine != null && t_Routine.MoveNext())
+					{
+						_Routines.Add((t_Behaviour, t_Routine));
+					}
 				}
 			}
 			Send(t_Behaviours, "FixedUpdate");
 			Physics2D.Step(i_DeltaTime);
 			Send(t_Behaviours, "Update");
+			_Routines.RemoveAll(t_Routine => t_Routine.Item1 == null || !t_Routine.Item2.MoveNext());
 			foreach ((float, MonoBehaviour, string) t_Invoke in _Invokes.FindAll(t_Due => t_Due.Item1 <= Time._Now))
 			{
 				_Invokes.Remove(t_Invoke);
@@ -134,7 +143,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Call(MonoBehaviour i_Behaviour, string i_Name, object i_Value = null)
+		internal static object Call(MonoBehaviour i_Behaviour, string i_Name, object i_Value = null)
 		{
 			Type t_Type = i_Behaviour.GetType();
 			MethodInfo t_Method;
@@ -149,8 +158,9 @@ namespace UnityEngine
 			if (t_Method != null)
 			{
 				object[] t_Arguments = t_Method.GetParameters().Length == 0 ? null : new object[] { i_Value };
-				t_Method.Invoke(i_Behaviour, BindingFlags.DoNotWrapExceptions, null, t_Arguments, null);
+				return t_Method.Invoke(i_Behaviour, BindingFlags.DoNotWrapExceptions, null, t_Arguments, null);
 			}
+			return null;
 		}
 
 		internal static List<GameObject> Scene()

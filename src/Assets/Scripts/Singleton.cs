@@ -58,6 +58,9 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 	//to avoid instantiating the prefab on quit
 	public void OnDestroy()
     {
-       _bApplicationIsQuitting = true;
+		if (this == _Instance)
+		{
+			_bApplicationIsQuitting = true;
+		}
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 [RequireComponent(typeof(AudioSource))]
 public class MicrophoneInput : MonoBehaviour {
@@ -9,11 +10,11 @@ public class MicrophoneInput : MonoBehaviour {
 
 	private float _Loudness;
 
-	void Start() {
+	IEnumerator Start() {
 		audio.clip = Microphone.Start(null, true, 10, 44100) ;
 		audio.loop = true ;
 		audio.mute = true ;		
-		while (!(Microphone.GetPosition(null) > 0)){}
+		while (!(Microphone.GetPosition(null) > 0)){ yield return null; }
 		audio.Play() ;
 	}
 	void Update () {

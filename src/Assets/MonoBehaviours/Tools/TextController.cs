@@ -42,7 +42,7 @@ public class TextController : MonoBehaviour
 				}
 			} else {
 				foreach (string button in entries[_Index].buttons) {
-					if (Input.GetButton(button)) {
+					if (Input.GetButtonDown(button)) {
 						entries[_Index].text.SetActive(false);
 						_Index++;
 						if (_Index < entries.Length) {
