@@ -5,7 +5,7 @@ using UnityEngine;
 public class Channel
 {
   public bool isActive = false;
-  public float[] _data = new float[1024]; // MAX_HISTORY
+  public float[] _data = new float[Graph.MAX_HISTORY];
   public Color _color = Color.white;
 
   public Channel (Color _C)
@@ -16,7 +16,7 @@ public class Channel
   // Shift array and add new element at index 0
   public void Feed (float val)
   {
-    for (int i = 1024 - 1; i >= 1; i--) // MAX_HISTORY
+    for (int i = Graph.MAX_HISTORY - 1; i >= 1; i--)
     {
       _data[i] = _data[i - 1];
     }
@@ -34,7 +34,7 @@ public class Graph
   public static float YMax = 1.0f;
 
   // Each channel has it own color
-  public static Channel[] channel = new Channel[3]; //MAX_CHANNELS
+  public static Channel[] channel = new Channel[MAX_CHANNELS];
 
   static Graph ()
   {
