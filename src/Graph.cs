@@ -8,9 +8,9 @@ public class Channel
   public float[] _data = new float[Graph.MAX_HISTORY];
   public Color _color = Color.white;
 
-  public Channel (Color _C)
+  public Channel (Color color)
   {
-    _color = _C;
+    _color = color;
   }
 
   // Shift array and add new element at index 0

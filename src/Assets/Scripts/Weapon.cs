@@ -21,20 +21,20 @@ public class Weapon : MonoBehaviour {
 		if (BulletPrefab != null && 
 		    WeaponTransform != null)
 		{
-			GameObject _Instance = (GameObject)Instantiate(BulletPrefab, WeaponTransform.position, WeaponTransform.rotation);
+			GameObject instance = (GameObject)Instantiate(BulletPrefab, WeaponTransform.position, WeaponTransform.rotation);
 		
 			if (_Root != null)
 			{
-				_Instance.transform.parent = _Root.transform;
+				instance.transform.parent = _Root.transform;
 			}
 			
 			if (gameObject.collider2D != null)
 			{
-				if (_Instance.collider2D != null)
+				if (instance.collider2D != null)
 				{
-					Physics2D.IgnoreCollision(_Instance.collider2D, gameObject.collider2D, true);
+					Physics2D.IgnoreCollision(instance.collider2D, gameObject.collider2D, true);
 					
-    				Bullet bullet = (Bullet)_Instance.GetComponent(typeof(Bullet));
+    				Bullet bullet = (Bullet)instance.GetComponent(typeof(Bullet));
     				
     				if (bullet != null)
     				{
@@ -42,19 +42,19 @@ public class Weapon : MonoBehaviour {
     				}
     				else
     				{
-    					Destroy(_Instance);
-    					Debug.LogError("[" + _Instance.name + "] Missing Bullet script.");
+    					Destroy(instance);
+    					Debug.LogError("[" + instance.name + "] Missing Bullet script.");
     				}
 				}
 				else
 				{
-					Destroy(_Instance);
-					Debug.LogError("[" + _Instance.name + "] Missing Bullet script.");
+					Destroy(instance);
+					Debug.LogError("[" + instance.name + "] Missing Bullet script.");
 				}
 			}
 			else
 			{
-				Destroy(_Instance);
+				Destroy(instance);
 				Debug.LogError("[" + gameObject.name + "] Missing collider2D.");
 			}
 		}

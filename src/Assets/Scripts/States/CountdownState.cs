@@ -31,8 +31,8 @@ public class CountdownState : State
 	public override void Update(float i_DeltaTime)
 	{
 		float t_TimeLeft = _Time - _ElapsedTime;
-		int tI_T = (int)Mathf.Ceil (t_TimeLeft);
-		SetText (tI_T.ToString ());
+		int t_SecondsLeft = (int)Mathf.Ceil (t_TimeLeft);
+		SetText (t_SecondsLeft.ToString ());
 		_ElapsedTime += i_DeltaTime;
 	}
 	
